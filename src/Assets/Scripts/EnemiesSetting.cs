@@ -1,0 +1,6 @@
+public enum EnemiesSetting
+{
+	Off,
+	TurretsOnly,
+	All
+}

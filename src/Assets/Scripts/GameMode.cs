@@ -1,0 +1,7 @@
+// the menus and the name tables index it from 0
+public enum GameMode
+{
+	Race,
+	Dogfight,
+	PodHunter
+}

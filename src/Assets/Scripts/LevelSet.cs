@@ -1,0 +1,4 @@
+public enum LevelSet
+{
+	Gravitation
+}

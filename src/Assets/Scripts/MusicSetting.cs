@@ -1,0 +1,7 @@
+// All plays the in-game tracks too
+public enum MusicSetting
+{
+	Off,
+	On,
+	All
+}

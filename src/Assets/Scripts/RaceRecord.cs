@@ -1,0 +1,7 @@
+// raceTime is in frames; int.MaxValue when the entry is empty
+[System.Serializable]
+public struct RaceRecord
+{
+	public int raceTime;
+	public string gamerTag;
+}

@@ -1,0 +1,7 @@
+public enum ReplaySaveSetting
+{
+	Off,
+	RaceOnly,
+	All,
+	AllFaster = All
+}

@@ -1,0 +1,57 @@
+// Stand-in for Unity's engine: the immediate-mode GUI. Labels and buttons are recorded for
+// the host each frame; a button is pressed by a host click or tap inside its rect.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class GUIControl
+	{
+		public bool isButton;
+		public Rect rect;
+		public string text;
+		public string controlName;
+	}
+
+	public static class GUI
+	{
+		internal static readonly List<GUIControl> drawn = new List<GUIControl>();
+		internal static string focusedControl;
+		static string nextControlName;
+
+		public static GUISkin skin { get; set; }
+
+		public static void Label(Rect position, string text)
+		{
+			Record(false, position, text);
+		}
+
+		public static bool Button(Rect position, string text)
+		{
+			Record(true, position, text);
+			return Host.ClickAt(out Vector2 point) && position.Contains(point);
+		}
+
+		public static void SetNextControlName(string name)
+		{
+			nextControlName = name;
+		}
+
+		public static void FocusControl(string name)
+		{
+			focusedControl = name;
+		}
+
+		static void Record(bool isButton, Rect rect, string text)
+		{
+			drawn.Add(new GUIControl { isButton = isButton, rect = rect, text = text, controlName = nextControlName });
+			nextControlName = null;
+		}
+
+		internal static void BeginFrame()
+		{
+			drawn.Clear();
+			focusedControl = null;
+			nextControlName = null;
+		}
+	}
+}
