@@ -122,26 +122,27 @@ public class TouchButtons : MonoBehaviour
 		}
 	}
 
-	// gameplay buttons only while the game runs; view rotation and reset only while paused
+	// while paused every button shows, to be moved and resized; otherwise the gameplay buttons
+	// show while the game runs, and Pause always
 	public void SetVisibliltyForPauseStateAndGameStateAndReplayState(bool paused)
 	{
 		GameEngine gameEngine = FindObjectOfType(typeof(GameEngine)) as GameEngine;
-		bool playing = !paused && !gameEngine.replayManager.ReplayIsRunning() && gameEngine.gameState < GameState.GameOver;
+		bool playing = !gameEngine.replayManager.ReplayIsRunning() && gameEngine.gameState < GameState.GameOver;
 		for (int i = 0; i < buttons.Length; i++)
 		{
 			TouchButton.ButtonFunction function = buttons[i].buttonFunction;
 			bool visible;
-			if (function < TouchButton.ButtonFunction.Pause)
+			if (function == TouchButton.ButtonFunction.Unused)
 			{
-				visible = playing;
+				visible = false;
 			}
-			else if (function == TouchButton.ButtonFunction.Pause)
+			else if (paused || function == TouchButton.ButtonFunction.Pause)
 			{
 				visible = true;
 			}
 			else
 			{
-				visible = paused && function != TouchButton.ButtonFunction.Unused;
+				visible = playing && function < TouchButton.ButtonFunction.Pause;
 			}
 			buttons[i].gameObject.SetActive(visible);
 		}
