@@ -104,6 +104,7 @@ namespace UnityEngine
 			sceneName = null;
 			quitRequested = false;
 			Input.Clear();
+			padName = "Xbox Controller";
 			Input.touchSupported = false;
 			Input.mousePresent = true;
 			GUI.BeginFrame();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using Gravitation.Example;
 using UnityEngine;
 using Xunit;
@@ -67,7 +68,38 @@ namespace Gravitation.Tests
 		// title screen to the main menu
 		public const string ToMainMenu = "wait 1\nkey Return\nkey Return\nkey Return\nwait 40";
 
-		// main menu through a game's setup for one player, to its start
-		public const string StartOnePlayerRace = ToMainMenu + "\nkey Return\nkey Return\nkey Return\nkey Return\nkey Return\nkey Return\nwait 1";
+		// from the main menu, a one player race on level 1 with the default setup, to the "Go"
+		public const string StartOnePlayerRace = ToMainMenu + "\nkey Return\nkey Return\nkey Return\nkey Return\nkey Return\nkey Return\nwait 150";
+
+		// three laps up and down the sample level's shaft from the "Go", then a soft landing
+		public static string RaceFlight()
+		{
+			StringBuilder commands = new StringBuilder("hold W 90\nwait 314\nhold W 102\nwait 302\nhold W 102\nwait 322\nhold W 29");
+			for (int i = 0; i < 20; i++)
+			{
+				commands.Append("\nwait 9\nhold W 3");
+			}
+			return commands.Append("\nwait 39").ToString();
+		}
+
+		// a level started as the front end starts it, with the setup changed as given
+		public static Game InLevel(GameMode mode, int numPlayers = 1, int pads = 0, bool touch = false, Action<GameData> setup = null, string dataPath = null)
+		{
+			Game game = new Game(dataPath, touch);
+			Host.ConnectPads(pads);
+			game.Run("wait 1");
+			GameData gameData = GameData.Instance;
+			gameData.gameSetupFrontEnd.gameMode = mode;
+			gameData.gameSetupFrontEnd.numPlayers = numPlayers;
+			setup?.Invoke(gameData);
+			gameData.LoadGameLevel(0);
+			game.Run("wait 2");
+			return game;
+		}
+
+		public static Ship Ship(int index)
+		{
+			return Find<GameEngine>().shipManager.shipArray[index];
+		}
 	}
 }
