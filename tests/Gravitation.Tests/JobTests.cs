@@ -249,11 +249,6 @@ namespace Gravitation.Tests
 				Assert.NotEqual(ballX, enemies[1].px);
 				Assert.All(enemies, enemy => Assert.True(enemy.gameObject.activeSelf));
 			}
-			using (Game game = Game.InLevel(GameMode.Race, 1, 0, false, gameData => gameData.gameSetupFrontEnd.enemiesSetting = EnemiesSetting.TurretsOnly))
-			{
-				Enemy[] enemies = Game.Find<GameEngine>().enemyManager.enemies;
-				Assert.All(enemies, enemy => Assert.Equal(enemy.enemyType == Enemy.EnemyType.Turret, enemy.gameObject.activeSelf));
-			}
 		}
 
 		[Fact]

@@ -168,7 +168,7 @@ public class PixelText : MonoBehaviour
 			sr.transform.localPosition = characterPositions[i];
 			sr.gameObject.SetActive(true);
 			x += GlyphWidth(c);
-			if (x - characterSpacing > numPixelsWide)
+			if (c != ' ' && x - characterSpacing > numPixelsWide)
 			{
 				numPixelsWide = x - characterSpacing;
 			}
