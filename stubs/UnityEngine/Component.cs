@@ -132,15 +132,5 @@ namespace UnityEngine
 		{
 			get { return parentTransform == null ? this : parentTransform.root; }
 		}
-
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
 	}
 }

@@ -78,14 +78,6 @@ namespace UnityEngine
 			Time.frameCount++;
 		}
 
-		public static void RunFrames(int count)
-		{
-			for (int i = 0; i < count && !quitRequested; i++)
-			{
-				RunFrame();
-			}
-		}
-
 		// a new run of the program: nothing is kept but the files it saved
 		public static void Reset()
 		{

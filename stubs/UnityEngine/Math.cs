@@ -98,7 +98,6 @@ namespace UnityEngine
 		}
 
 		public static Color white { get { return new Color(1f, 1f, 1f); } }
-		public static Color black { get { return new Color(0f, 0f, 0f); } }
 		public static Color yellow { get { return new Color(1f, 0.92f, 0.016f); } }
 		public static Color red { get { return new Color(1f, 0f, 0f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f); } }
@@ -150,11 +149,8 @@ namespace UnityEngine
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static int Clamp(int value, int min, int max) { return value < min ? min : (value > max ? max : value); }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
-		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static float Max(float a, float b) { return a > b ? a : b; }
 	}
 
 	// a generator that the host and the tests can seed

@@ -21,6 +21,19 @@ namespace Gravitation.Tests
 			}
 		}
 
+		[Fact]
+		public void ASavedViewRotationTurnsThatPlayersViewAndOSD()
+		{
+			using (Game game = Game.InLevel(GameMode.Race, 2, 2, false, gameData => gameData.snapRotations2P[1] = GameCamera.SnapRotation.Rotated180))
+			{
+				game.Run("wait 1");
+				GameCamera[] cameras = Game.Find<GameEngine>().cameraManager.activeGameCameras;
+				Assert.Equal(GameCamera.SnapRotation.Normal, cameras[0].snapRotation);
+				Assert.Equal(180f, cameras[1].transform.localEulerAngles.z);
+				Assert.Equal(180f, cameras[1].GetComponentsInChildren<PlayerOSD>()[0].transform.localRotation.eulerAngles.z);
+			}
+		}
+
 		[Theory]
 		[InlineData(0, 8, 8, 213.33f, 120f)]
 		[InlineData(0, 457, 297, 266.67f, 200f)]

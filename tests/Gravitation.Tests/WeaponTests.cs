@@ -33,6 +33,16 @@ namespace Gravitation.Tests
 		}
 
 		[Fact]
+		public void WithWeaponsOffARaceShipFiresNothing()
+		{
+			using (Game game = Game.InLevel(GameMode.Race, 1, 0, false, gameData => gameData.gameSetupFrontEnd.weaponsOn = false))
+			{
+				game.Run("wait 150\nkey J\nkey LeftControl\nwait 1");
+				Assert.Equal(0, ActiveBullets("BulletP1"));
+			}
+		}
+
+		[Fact]
 		public void BulletsEndAtTheEndOfTheirLifeOrOnTheTerrain()
 		{
 			using (Game game = Game.InLevel(GameMode.Dogfight))
