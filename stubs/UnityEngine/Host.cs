@@ -207,7 +207,7 @@ namespace UnityEngine
 					return true;
 				}
 			}
-			if (Input.mousePresent && !Input.mouseHeld[0] && Input.GetMouseButtonUp(0))
+			if (Input.mousePresent && Input.MouseReleased(0))
 			{
 				point = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 				return true;

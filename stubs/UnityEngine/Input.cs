@@ -189,7 +189,13 @@ namespace UnityEngine
 
 		public static bool GetMouseButtonUp(int button)
 		{
-			return !reset && !mouseFrame[button] && mousePrevious[button];
+			return !reset && MouseReleased(button);
+		}
+
+		// the GUI's own events are not reset with the input axes
+		internal static bool MouseReleased(int button)
+		{
+			return !mouseFrame[button] && mousePrevious[button];
 		}
 
 		public static bool anyKeyDown

@@ -86,7 +86,7 @@ public class InputManager : MonoBehaviour
 	const int numSticks = Button.RSRight - Button.LSUp + 1;
 
 	InputType[] padTypes = new InputType[Input.maxPads];
-	int[] padOfPlayer = new int[GameData.maxPlayers];
+	int[] padOfPlayer = { -1, -1, -1, -1 };
 	bool[,] stickHeld = new bool[Input.maxPads, numSticks];
 	bool[,] stickHeldPrevious = new bool[Input.maxPads, numSticks];
 	int frameRead = -1;
