@@ -32,6 +32,32 @@ namespace Gravitation.Tests
 			}
 		}
 
+		[Theory]
+		[InlineData("tripleShot", "key J", 3, 0)]
+		[InlineData("laserFire", "hold J 10", 1, 10)]
+		[InlineData("spiralFire", "hold J 10", 1, 10)]
+		public void PowerUpsFireTheirShots(string powerUp, string fire, int shots, int rapidShots)
+		{
+			using (Game game = Game.InLevel(GameMode.Dogfight))
+			{
+				typeof(Ship).GetField(powerUp).SetValue(Game.Ship(0), true);
+				game.Run(fire);
+				Assert.Equal(shots + rapidShots, ActiveBullets("BulletP1"));
+			}
+		}
+
+		[Fact]
+		public void MinesAreDroppedWhileTheShipHasSome()
+		{
+			using (Game game = Game.InLevel(GameMode.Dogfight))
+			{
+				Game.Ship(0).mines = 2;
+				game.Run("key K\nkey K\nkey K\nwait 1");
+				Assert.Equal(2, Host.SceneObjects().Count(go => go.name == "MineP1" && go.activeSelf));
+				Assert.Equal(0, Game.Ship(0).mines);
+			}
+		}
+
 		[Fact]
 		public void WithWeaponsOffARaceShipFiresNothing()
 		{
