@@ -54,6 +54,22 @@ namespace Gravitation.Tests
 		}
 
 		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void ShipsThatTouchExplodeWhenCollisionsAreOn(bool shipCollisionsOn)
+		{
+			using (Game game = Game.InLevel(GameMode.Dogfight, 2, 2, false, gameData => gameData.gameSetupFrontEnd.shipCollisionsOn = shipCollisionsOn))
+			{
+				Ship other = Game.Ship(1);
+				other.px = Game.Ship(0).px + (14 << 12);
+				other.py = Game.Ship(0).py;
+				game.Run("wait 1");
+				Assert.Equal(!shipCollisionsOn, Game.Ship(0).alive);
+				Assert.Equal(!shipCollisionsOn, other.alive);
+			}
+		}
+
+		[Theory]
 		[InlineData(EnemiesSetting.Off, 0)]
 		[InlineData(EnemiesSetting.TurretsOnly, 1)]
 		[InlineData(EnemiesSetting.All, 4)]
