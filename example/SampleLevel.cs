@@ -231,13 +231,13 @@ namespace Gravitation.Example
 						{ "srExtraLives", "dogfightOSD" }, { "srHunterPods", "hunterOSD" }, { "srHunterPods0", "srHunterPods" }, { "srHunterPods1", "srHunterPods" }
 					});
 				playerOSD.srFinished.sprite = playerOSD.spriteFinished;
-				Place(playerOSD.raceOSD, -110f, -4f);
-				Place(playerOSD.srRaceLap, 14f, 0f);
-				Place(playerOSD.raceTimeOSD, 40f, 0f);
-				Place(playerOSD.srRaceNewRecord, 40f, -10f);
-				Place(playerOSD.dogfightOSD, -20f, -4f);
-				Place(playerOSD.hunterOSD, -20f, -4f);
-				Place(playerOSD.srMineOSD, -20f, -16f);
+				Scenes.Place(playerOSD.raceOSD, -110f, -4f);
+				Scenes.Place(playerOSD.srRaceLap, 14f, 0f);
+				Scenes.Place(playerOSD.raceTimeOSD, 40f, 0f);
+				Scenes.Place(playerOSD.srRaceNewRecord, 40f, -10f);
+				Scenes.Place(playerOSD.dogfightOSD, -20f, -4f);
+				Scenes.Place(playerOSD.hunterOSD, -20f, -4f);
+				Scenes.Place(playerOSD.srMineOSD, -20f, -16f);
 			}
 			return cameraManager;
 		}
@@ -257,16 +257,6 @@ namespace Gravitation.Example
 				touchButtons.buttons[i] = button;
 			}
 			return touchButtons;
-		}
-
-		static void Place(Component component, float x, float y)
-		{
-			Scenes.Place(component, x, y);
-		}
-
-		static void Place(GameObject go, float x, float y)
-		{
-			Scenes.Place(go, x, y);
 		}
 	}
 }
