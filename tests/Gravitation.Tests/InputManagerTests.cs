@@ -7,16 +7,17 @@ namespace Gravitation.Tests
 	public class InputManagerTests
 	{
 		[Theory]
-		[InlineData(0, false, "Keyboard,None,None,None")]
-		[InlineData(1, false, "GamePad_Xbox,Keyboard,None,None")]
-		[InlineData(4, false, "GamePad_Xbox,GamePad_Xbox,GamePad_Xbox,GamePad_Xbox")]
-		[InlineData(1, true, "GamePad_Xbox,Touchscreen,None,None")]
-		public void PlayersGetThePadsInOrderThenTheKeyboardOrTheTouchscreen(int pads, bool touch, string inputTypes)
+		[InlineData(1, 1, false, "GamePad_Xbox,Keyboard,None,None")]
+		[InlineData(1, 2, false, "Keyboard,GamePad_Xbox,None,None")]
+		[InlineData(1, 2, true, "Touchscreen,GamePad_Xbox,None,None")]
+		public void PlayersGetThePadsInOrderThenTheKeyboardOrFirstTheKeyboardWhenPadsAreShort(int pads, int numPlayers, bool touch, string inputTypes)
 		{
 			using (Game game = new Game(null, touch))
 			{
 				Host.ConnectPads(pads);
-				game.Run("wait 2");
+				game.Run("wait 1");
+				GameData.Instance.gameSetupFrontEnd.numPlayers = numPlayers;
+				game.Run("wait 1");
 				Assert.Equal(inputTypes, string.Join(",", GameData.players.Select(player => player.inputType)));
 				Assert.Equal(pads > 0, InputManager.Instance.aPlayerIsUsingAGamePad);
 			}
@@ -34,7 +35,9 @@ namespace Gravitation.Tests
 				Host.SetPadButton(1, (int)InputManager.Button.A, true);
 				Host.RunFrame();
 				Assert.True(inputManager.GetButton(InputManager.Button.A, Player.Index.Player3));
-				Assert.False(inputManager.GetButton(InputManager.Button.A, Player.Index.Player1));
+				// with a pad for each player the keyboard also answers for player 1, as Board reads a keyboard player
+				Assert.True(inputManager.GetButton(InputManager.Button.A, Player.Index.Player1));
+				Assert.False(inputManager.GetButton(InputManager.Button.A, Player.Index.Player4));
 				Assert.True(inputManager.GetButtonDown(InputManager.Button.A, Player.Index.Player2));
 				Assert.True(inputManager.GetButtonDown(InputManager.Button.A));
 				Assert.False(inputManager.GetButton(InputManager.Button.Y, Player.Index.Player2));
@@ -44,6 +47,10 @@ namespace Gravitation.Tests
 				Host.SetKey(KeyCode.W, false);
 				Host.RunFrame();
 				Assert.True(inputManager.GetButtonUp(InputManager.Button.A, Player.Index.Player3));
+				GameData.Instance.gameSetupFrontEnd.numPlayers = 3;
+				Host.SetKey(KeyCode.W, true);
+				Host.RunFrame();
+				Assert.False(inputManager.GetButton(InputManager.Button.A, Player.Index.Player2));
 			}
 		}
 

@@ -333,17 +333,17 @@ namespace Gravitation.Tests
 		{
 			using (Game game = new Game())
 			{
-				Host.ConnectPads(2);
+				Host.ConnectPads(1);
 				game.Run(Game.ToMainMenu + "\nkey F4\nwait 2");
 				Assert.Equal("MatchFour", Host.sceneName);
-				game.Run("pad 1 A\npad 1 DpadDown\nwait 30");
+				game.Run("key Return\nwait 30\nkey K\nwait 30");
 				for (int turn = 0; turn < 3; turn++)
 				{
-					game.Run("pad 2 DpadRight\npad 2 DpadDown\nwait 30\npad 1 DpadLeft\npad 1 DpadDown\nwait 30");
+					game.Run("pad 1 DpadRight\npad 1 DpadDown\nwait 30\nkey A\nkey K\nwait 30");
 				}
 				string screen = game.Screen();
-				Assert.Contains("textMain \"Player 1 WON!\"", screen);
-				Assert.Contains("textP1 \"Player 1 wins: 1\"", screen);
+				Assert.Contains("textMain \"Player 2 WON!\"", screen);
+				Assert.Contains("textP2 \"Player 2 wins: 1\"", screen);
 				game.Run("pad 1 A\nwait 80\nkey Escape\nkey Escape\nwait 1");
 				Assert.Equal("FrontEnd", Host.sceneName);
 			}

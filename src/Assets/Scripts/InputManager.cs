@@ -1,8 +1,10 @@
 using UnityEngine;
 
-// Reads the keyboard, the gamepads and the touchscreen, and gives each player a device:
-// gamepads 1..N go to the first N players, the next player gets the keyboard (the touchscreen
-// on a touch device), any others get none.
+// Reads the keyboard, the gamepads and the touchscreen, and gives each player a device: with
+// fewer gamepads than players in the front end's setup, player 1 gets the keyboard (the
+// touchscreen on a touch device) and gamepads 1..N the next players; else gamepads 1..N go to
+// the first N players, the next player gets the keyboard, and its keys also answer for player 1.
+// Any others get none.
 
 public class InputManager : MonoBehaviour
 {
@@ -87,6 +89,7 @@ public class InputManager : MonoBehaviour
 
 	InputType[] padTypes = new InputType[Input.maxPads];
 	int[] padOfPlayer = { -1, -1, -1, -1 };
+	bool keyboardAlsoPlayer1;
 	bool[,] stickHeld = new bool[Input.maxPads, numSticks];
 	bool[,] stickHeldPrevious = new bool[Input.maxPads, numSticks];
 	int frameRead = -1;
@@ -147,15 +150,17 @@ public class InputManager : MonoBehaviour
 
 		aPlayerIsUsingAGamePad = false;
 		aPlayerIsUsingTouchInput = false;
+		keyboardAlsoPlayer1 = false;
 		if (GameData.players != null)
 		{
 			int nextPad = 0;
+			bool keyboardFirst = numGamepadsConnected < GameData.Instance.gameSetupFrontEnd.numPlayers;
 			bool keyboardGiven = false;
 			for (int p = 0; p < GameData.players.Length; p++)
 			{
 				Player player = GameData.players[p];
 				padOfPlayer[p] = -1;
-				if (nextPad < numGamepadsConnected)
+				if (nextPad < numGamepadsConnected && (keyboardGiven || !keyboardFirst))
 				{
 					padOfPlayer[p] = nextPad;
 					player.inputType = padTypes[nextPad++];
@@ -165,6 +170,7 @@ public class InputManager : MonoBehaviour
 				{
 					player.inputType = deviceSupportsTouch ? InputType.Touchscreen : InputType.Keyboard;
 					aPlayerIsUsingTouchInput = deviceSupportsTouch;
+					keyboardAlsoPlayer1 = p > 0 && !deviceSupportsTouch;
 					keyboardGiven = true;
 				}
 				else
@@ -226,11 +232,12 @@ public class InputManager : MonoBehaviour
 			return false;
 		}
 		int playerPad = padOfPlayer[(int)playerIndex];
-		if (playerPad >= 0)
+		if (playerPad >= 0 && PadButton(playerPad, button, state))
 		{
-			return PadButton(playerPad, button, state);
+			return true;
 		}
-		if (GameData.players != null && GameData.players[(int)playerIndex].inputType == InputType.Keyboard && (int)button < keyboardKeys.Length && keyboardKeys[(int)button] != KeyCode.None)
+		bool keyboardPlayer = GameData.players != null && (GameData.players[(int)playerIndex].inputType == InputType.Keyboard || (playerIndex == Player.Index.Player1 && keyboardAlsoPlayer1));
+		if (keyboardPlayer && (int)button < keyboardKeys.Length && keyboardKeys[(int)button] != KeyCode.None)
 		{
 			KeyCode key = keyboardKeys[(int)button];
 			return (state == 0) ? Input.GetKey(key) : ((state == 1) ? Input.GetKeyDown(key) : Input.GetKeyUp(key));
