@@ -10,7 +10,7 @@ namespace Gravitation.Example
 		public static int Main(string[] args)
 		{
 			bool touch = Array.IndexOf(args, "--touch") >= 0;
-			Console.Error.WriteLine("Gravitation " + GameData.versionString + " - commands: wait N, key K, hold K N, type TEXT, click X Y, touch X Y [N], drag X1 Y1 X2 Y2, pads N, pad P B [N], screen");
+			Console.Error.WriteLine("Gravitation " + GameData.versionString + " - commands: wait N, key K, hold K N, type TEXT, click X Y, touch X Y [N], drag X1 Y1 X2 Y2, pinch X1 Y1 X2 Y2 X3 Y3, pads N, pad P B [N], screen");
 			Session session = new Session(Console.Out, touch);
 			string line;
 			while (!session.quit && (line = Console.ReadLine()) != null)

@@ -113,6 +113,9 @@ namespace Gravitation.Example
 						Touch(new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), ScreenY(float.Parse(words[2], CultureInfo.InvariantCulture))),
 							new Vector2(float.Parse(words[3], CultureInfo.InvariantCulture), ScreenY(float.Parse(words[4], CultureInfo.InvariantCulture))), 10);
 						return true;
+					case "pinch":
+						Pinch(At(words, 1), At(words, 3), At(words, 5));
+						return true;
 					case "pads":
 						Host.ConnectPads(int.Parse(words[1]));
 						return true;
@@ -139,6 +142,29 @@ namespace Gravitation.Example
 				Vector2 at = from + (to - from) * ((float)i / frames);
 				TouchPhase phase = (i == 0) ? TouchPhase.Began : ((i == frames) ? TouchPhase.Ended : ((from.x == to.x && from.y == to.y) ? TouchPhase.Stationary : TouchPhase.Moved));
 				Host.SetTouches(new Touch { fingerId = 0, position = at, phase = phase });
+				Frames(1);
+			}
+			Host.SetTouches();
+		}
+
+		// a screen point from two words, X and Y from the top left
+		static Vector2 At(string[] words, int index)
+		{
+			return new Vector2(float.Parse(words[index], CultureInfo.InvariantCulture), ScreenY(float.Parse(words[index + 1], CultureInfo.InvariantCulture)));
+		}
+
+		// finger 1 held at one point while finger 2 goes down at another and moves to a third
+		// over 10 frames, then both lifted
+		void Pinch(Vector2 held, Vector2 from, Vector2 to)
+		{
+			Host.SetTouches(new Touch { fingerId = 0, position = held, phase = TouchPhase.Began });
+			Frames(1);
+			for (int i = 0; i <= 11 && !quit; i++)
+			{
+				Vector2 at = from + (to - from) * (Math.Min(i, 10) / 10f);
+				TouchPhase phase = (i == 0) ? TouchPhase.Began : ((i == 11) ? TouchPhase.Ended : TouchPhase.Moved);
+				Host.SetTouches(new Touch { fingerId = 0, position = held, phase = (i == 11) ? TouchPhase.Ended : TouchPhase.Stationary },
+					new Touch { fingerId = 1, position = at, phase = phase });
 				Frames(1);
 			}
 			Host.SetTouches();

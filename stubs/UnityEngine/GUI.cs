@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine: the immediate-mode GUI. Labels and buttons are recorded for
-// the host each frame; a button is pressed by a host click or tap inside its rect.
+// the host each frame; a button is pressed by a host click or tap that began on it (as it was
+// drawn then and is drawn in that frame) and ended inside it.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -17,6 +18,8 @@ namespace UnityEngine
 		internal static readonly List<GUIControl> drawn = new List<GUIControl>();
 		internal static string focusedControl;
 		static string nextControlName;
+		static GUIControl pressedOn;	// the button shown under a press that begins this frame
+		static GUIControl hotControl;	// that button, if it is drawn again in the frame the press begins
 
 		public static GUISkin skin { get; set; }
 
@@ -28,7 +31,12 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text)
 		{
 			Record(true, position, text);
-			return Host.ClickAt(out Vector2 point) && position.Contains(point);
+			if (pressedOn != null && pressedOn.rect.Equals(position) && pressedOn.text == text)
+			{
+				hotControl = pressedOn;
+			}
+			return Host.ClickAt(out Vector2 point) && position.Contains(point)
+				&& hotControl != null && hotControl.rect.Equals(position) && hotControl.text == text;
 		}
 
 		public static void SetNextControlName(string name)
@@ -49,6 +57,12 @@ namespace UnityEngine
 
 		internal static void BeginFrame()
 		{
+			pressedOn = null;
+			if (Host.ClickAt(out Vector2 pressed, true))
+			{
+				pressedOn = drawn.Find(control => control.isButton && control.rect.Contains(pressed));
+				hotControl = null;
+			}
 			drawn.Clear();
 			focusedControl = null;
 			nextControlName = null;

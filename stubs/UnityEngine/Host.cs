@@ -195,19 +195,19 @@ namespace UnityEngine
 			get { return GUI.focusedControl; }
 		}
 
-		// a click or tap that ended this frame, in GUI coordinates (from the top left)
-		internal static bool ClickAt(out Vector2 point)
+		// a click or tap that ended (or began) this frame, in GUI coordinates (from the top left)
+		internal static bool ClickAt(out Vector2 point, bool began = false)
 		{
 			point = Vector2.zero;
 			foreach (Touch touch in Input.touches)
 			{
-				if (touch.phase == TouchPhase.Ended)
+				if (touch.phase == (began ? TouchPhase.Began : TouchPhase.Ended))
 				{
 					point = new Vector2(touch.position.x, Screen.height - touch.position.y);
 					return true;
 				}
 			}
-			if (Input.mousePresent && Input.MouseReleased(0))
+			if (Input.mousePresent && (began ? Input.MousePressed(0) : Input.MouseReleased(0)))
 			{
 				point = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 				return true;

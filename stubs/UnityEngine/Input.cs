@@ -198,6 +198,11 @@ namespace UnityEngine
 			return !mouseFrame[button] && mousePrevious[button];
 		}
 
+		internal static bool MousePressed(int button)
+		{
+			return mouseFrame[button] && !mousePrevious[button];
+		}
+
 		public static bool anyKeyDown
 		{
 			get

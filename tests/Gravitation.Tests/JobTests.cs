@@ -318,13 +318,21 @@ namespace Gravitation.Tests
 				Assert.True(Game.Find<GameEngine>().paused);
 				TouchButtons touchButtons = Game.Find<TouchButtons>();
 				Vector2 before = touchButtons.buttons[(int)TouchButton.ButtonFunction.Thrust].layoutPosition;
-				game.Run("drag 1126 598 1000 500\ntouch 1216 72");
+				game.Run("drag 1126 598 1000 500\npinch 1012 560 1012 360 1012 260\ntouch 1216 72");
 				Assert.False(Game.Find<GameEngine>().paused);
-				Vector2 after = touchButtons.buttons[(int)TouchButton.ButtonFunction.Thrust].layoutPosition;
+				TouchButton thrust = touchButtons.buttons[(int)TouchButton.ButtonFunction.Thrust];
+				Vector2 after = thrust.layoutPosition;
 				Assert.True(after.x < before.x - 100 && after.y > before.y + 80);
+				// the pinch made it half as big again: a touch outside its old edge now thrusts
+				Assert.True(thrust.layoutSize.x > 380);
+				game.Printed();
+				game.Run("touch 840 485 30");
+				Assert.Contains("sound audioThrust", game.Printed());
 
 				Game.InLevel(GameMode.Race, 1, 0, true, null, game.dataPath).Run("wait 1");
-				Assert.True(Vector2.Distance(after, Game.Find<TouchButtons>().buttons[(int)TouchButton.ButtonFunction.Thrust].layoutPosition) < 1.5f);
+				TouchButton thrustNextRun = Game.Find<TouchButtons>().buttons[(int)TouchButton.ButtonFunction.Thrust];
+				Assert.True(Vector2.Distance(after, thrustNextRun.layoutPosition) < 1.5f);
+				Assert.True(Vector2.Distance(thrust.layoutSize, thrustNextRun.layoutSize) < 1.5f);
 			}
 		}
 
@@ -378,6 +386,8 @@ namespace Gravitation.Tests
 				Assert.Contains("helpView/goGamePad/srHelpButtonA spritePlayStationCross", game.Screen());
 				game.Run("key Return\nkey DownArrow\nkey Return\nwait 1");
 				Assert.Contains("goCredits/srCredits", game.Screen());
+				game.Run("click 640 492\nwait 1");
+				Assert.Contains("button \"Credits\" (430, 462, 420, 60) focused", game.Screen());
 			}
 		}
 	}
