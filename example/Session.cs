@@ -106,12 +106,10 @@ namespace Gravitation.Example
 						Frames(1);
 						return true;
 					case "touch":
-						Vector2 point = new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), ScreenY(float.Parse(words[2], CultureInfo.InvariantCulture)));
-						Touch(point, point, (words.Length > 3) ? int.Parse(words[3]) : 1);
+						Touch(At(words, 1), At(words, 1), (words.Length > 3) ? int.Parse(words[3]) : 1);
 						return true;
 					case "drag":
-						Touch(new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), ScreenY(float.Parse(words[2], CultureInfo.InvariantCulture))),
-							new Vector2(float.Parse(words[3], CultureInfo.InvariantCulture), ScreenY(float.Parse(words[4], CultureInfo.InvariantCulture))), 10);
+						Touch(At(words, 1), At(words, 3), 10);
 						return true;
 					case "pinch":
 						Pinch(At(words, 1), At(words, 3), At(words, 5));
@@ -159,14 +157,14 @@ namespace Gravitation.Example
 		{
 			Host.SetTouches(new Touch { fingerId = 0, position = held, phase = TouchPhase.Began });
 			Frames(1);
-			for (int i = 0; i <= 11 && !quit; i++)
+			for (int i = 0; i <= 10; i++)
 			{
-				Vector2 at = from + (to - from) * (Math.Min(i, 10) / 10f);
-				TouchPhase phase = (i == 0) ? TouchPhase.Began : ((i == 11) ? TouchPhase.Ended : TouchPhase.Moved);
-				Host.SetTouches(new Touch { fingerId = 0, position = held, phase = (i == 11) ? TouchPhase.Ended : TouchPhase.Stationary },
-					new Touch { fingerId = 1, position = at, phase = phase });
+				Host.SetTouches(new Touch { fingerId = 0, position = held, phase = TouchPhase.Stationary },
+					new Touch { fingerId = 1, position = from + (to - from) * (i / 10f), phase = (i == 0) ? TouchPhase.Began : TouchPhase.Moved });
 				Frames(1);
 			}
+			Host.SetTouches(new Touch { fingerId = 0, position = held, phase = TouchPhase.Ended }, new Touch { fingerId = 1, position = to, phase = TouchPhase.Ended });
+			Frames(1);
 			Host.SetTouches();
 		}
 
