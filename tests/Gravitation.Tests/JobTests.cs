@@ -59,6 +59,10 @@ namespace Gravitation.Tests
 				}
 				game.Run("type Ann\nkey Return\nkey C");
 				Assert.Contains("gamerTagEditPixelText \"Ann\"", game.Screen());
+				// Escape while editing cancels the edit and stays in player setup
+				game.Run("key E\ntype x\nkey Escape\nwait 1");
+				Assert.Contains("gamerTagEditPixelText \"Ann\"", game.Screen());
+				Assert.Contains("helpText \"Player Setup\"", game.Screen());
 				GameData gameData = GameData.Instance;
 				Player player = GameData.players[0];
 				game.Run("key Return\nkey DownArrow\nkey Return\nkey UpArrow\nkey UpArrow\nkey RightArrow\nkey DownArrow\nkey DownArrow\nkey Return\nkey DownArrow\nkey RightArrow\nkey UpArrow\nkey Return\nwait 2");
@@ -126,6 +130,7 @@ namespace Gravitation.Tests
 				Assert.Equal(GameState.GameOver, Game.Find<GameEngine>().gameState);
 				game.Run("wait 200");
 				Assert.Contains("InGameOSD/srContinueText spriteNext", game.Screen());
+				Assert.Contains("InGameOSD/srReplayButton spriteKeyboardR", game.Screen());
 				game.Run("key Return\nwait 1");
 				Assert.Equal("Gravitation2", Host.sceneName);
 			}
@@ -164,12 +169,13 @@ namespace Gravitation.Tests
 				Assert.True(replayManager.ReplayIsRunning());
 				Assert.False(replayManager.ReplayIsDemo());
 				Assert.Equal(1, Game.Ship(0).lap);
+				Assert.Contains("InGameOSD/srFastForwardButton spriteKeyboardSpace", game.Screen());
 				game.Run("hold Space 300");
 				Assert.Equal(GameState.GameOver, Game.Find<GameEngine>().gameState);
 				Assert.True(File.Exists(Path.Combine(game.dataPath, "RaceGravitation1.rpl")));
 
 				game.NextRun().Run(Game.ToMainMenu + "\nkey Return\nkey Return\nkey Return\nkey Return\nwait 1");
-				Assert.Contains("viewReplayPixelText \"≈ View Replay\"", game.Screen());
+				Assert.Contains("viewReplayPixelText \"® View Replay\"", game.Screen());
 				game.Run("key R\nwait 2");
 				Assert.Equal("Gravitation1", Host.sceneName);
 				Assert.True(Game.Find<GameEngine>().replayManager.ReplayIsRunning());
@@ -182,7 +188,7 @@ namespace Gravitation.Tests
 			using (Game game = new Game())
 			{
 				game.Run(Game.ToMainMenu + "\nkey Return\nkey Return\nkey Return\nkey Return\nwait 1");
-				Assert.Contains("viewDemoPixelText \"¥ View Demo\"", game.Screen());
+				Assert.Contains("viewDemoPixelText \"∂ View Demo\"", game.Screen());
 				game.Run("key E\nwait 2");
 				Assert.True(Game.Find<GameEngine>().replayManager.ReplayIsDemo());
 				game.Run("wait 1900");
@@ -234,6 +240,13 @@ namespace Gravitation.Tests
 				Assert.Equal(0, Game.Ship(0).numPodsStillToCollect);
 				Assert.Equal(GameResult.First, GameData.players[0].gameResult);
 				Assert.Equal(GameState.GameOver, Game.Find<GameEngine>().gameState);
+			}
+			// with pods off the pods to hunt are blank
+			using (Game game = Game.InLevel(GameMode.PodHunter, 1, 0, false, gameData => gameData.gameSetupFrontEnd.podsOn = false))
+			{
+				game.Run("wait 180");
+				Assert.Equal(PodType.Blank, Game.Find<GameEngine>().podManager.randomPod.podType);
+				Assert.Contains("PodManager/RandomPod podSprites[16]", game.Screen());
 			}
 		}
 
@@ -304,7 +317,26 @@ namespace Gravitation.Tests
 				game.Run("wait 150\npad 2 A 60");
 				Assert.True(Game.Ship(1).y > Game.Ship(0).y + 20);
 				Assert.True(cameraManager.activeGameCameras[1].transform.position.y > cameraManager.activeGameCameras[0].transform.position.y);
+
+				// paused, player 1 near the right of its view's top edge, player 2 above and far to the left:
+				// the marker slides back to the right edge, which the line to player 2 crosses first
+				game.Run("pad 1 Start");
+				cameraManager.activeGameCameras[0].transform.position = new Vector3(205.33f, 160f, 0f);
+				PlaceShip(Game.Ship(0), 299, 210);
+				PlaceShip(Game.Ship(1), 200, 300);
+				game.Run("wait 1");
+				Transform marker = cameraManager.activeGameCameras[0].GetComponentsInChildren<PlayerOSD>()[0].srEdgeMarkerShip[0].transform;
+				Assert.Equal(270f, marker.localEulerAngles.z);
+				Assert.Equal(8f, marker.localPosition.x);
 			}
+		}
+
+		static void PlaceShip(Ship ship, int x, int y)
+		{
+			ship.x = x;
+			ship.y = y;
+			ship.px = x << 12;
+			ship.py = y << 12;
 		}
 
 		[Fact]
