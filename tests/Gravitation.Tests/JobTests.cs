@@ -322,21 +322,15 @@ namespace Gravitation.Tests
 				// the marker slides back to the right edge, which the line to player 2 crosses first
 				game.Run("pad 1 Start");
 				cameraManager.activeGameCameras[0].transform.position = new Vector3(205.33f, 160f, 0f);
-				PlaceShip(Game.Ship(0), 299, 210);
-				PlaceShip(Game.Ship(1), 200, 300);
+				Game.Ship(0).px = 299 << 12;
+				Game.Ship(0).py = 210 << 12;
+				Game.Ship(1).px = 200 << 12;
+				Game.Ship(1).py = 300 << 12;
 				game.Run("wait 1");
 				Transform marker = cameraManager.activeGameCameras[0].GetComponentsInChildren<PlayerOSD>()[0].srEdgeMarkerShip[0].transform;
 				Assert.Equal(270f, marker.localEulerAngles.z);
 				Assert.Equal(8f, marker.localPosition.x);
 			}
-		}
-
-		static void PlaceShip(Ship ship, int x, int y)
-		{
-			ship.x = x;
-			ship.y = y;
-			ship.px = x << 12;
-			ship.py = y << 12;
 		}
 
 		[Fact]
