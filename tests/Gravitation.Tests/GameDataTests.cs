@@ -60,7 +60,7 @@ namespace Gravitation.Tests
 				Assert.Equal(1234, GameData.Instance.GetRaceRecord(4, 0).raceTime);
 				Assert.Equal("Ace", GameData.Instance.GetRaceRecord(4, 0).gamerTag);
 				Assert.True(GameData.Instance.raceGravitationReplayIsAvailable[4]);
-				Assert.Equal("Ace", GameData.Instance.GetNexUsedGamerTag(null));
+				Assert.Equal("Ace", GameData.Instance.GetNextUsedGamerTag(null));
 
 				GameData.Instance.ClearRecord(4);
 				Assert.False(File.Exists(Path.Combine(game.dataPath, "RaceGravitation5.rpl")));
@@ -83,7 +83,7 @@ namespace Gravitation.Tests
 				{
 					gameData.DoFirstNineTrackBogeyTimeCheckToUnlockBonusLevels();
 					Assert.False(gameData.unlockedBonusLevels);
-					gameData.PostRaceRecord(level, Record(GameData.raceGravititionDemoBogeyTimes[level] - 1, "Ace"));
+					gameData.PostRaceRecord(level, Record(GameData.raceGravitationDemoBogeyTimes[level] - 1, "Ace"));
 				}
 				gameData.DoFirstNineTrackBogeyTimeCheckToUnlockBonusLevels();
 				Assert.Equal(GameData.numLevelsTotal, gameData.numLevelsAvailable);
@@ -124,10 +124,10 @@ namespace Gravitation.Tests
 				gameData.AddUsedGamerTag("Bob");
 				Assert.False(gameData.AddUsedGamerTag("Ann"));
 				gameData.AddUsedGamerTag("Cy");
-				Assert.Equal("Bob", gameData.GetNexUsedGamerTag("Ann"));
-				Assert.Equal("Ann", gameData.GetNexUsedGamerTag("Cy"));
-				Assert.Equal("Bob", gameData.GetNexUsedGamerTag("Bo"));
-				Assert.Equal("Ann", gameData.GetNexUsedGamerTag(""));
+				Assert.Equal("Bob", gameData.GetNextUsedGamerTag("Ann"));
+				Assert.Equal("Ann", gameData.GetNextUsedGamerTag("Cy"));
+				Assert.Equal("Bob", gameData.GetNextUsedGamerTag("Bo"));
+				Assert.Equal("Ann", gameData.GetNextUsedGamerTag(""));
 			}
 		}
 	}

@@ -29,7 +29,7 @@ public class TouchButtons : MonoBehaviour
 
 	void Start()
 	{
-		SetVisibliltyForPauseStateAndGameStateAndReplayState(false);
+		SetVisibilityForPauseStateAndGameStateAndReplayState(false);
 	}
 
 	string PrefsKey(TouchButton button)
@@ -124,7 +124,7 @@ public class TouchButtons : MonoBehaviour
 
 	// while paused every button shows, to be moved and resized; otherwise the gameplay buttons
 	// show while the game runs, and Pause always
-	public void SetVisibliltyForPauseStateAndGameStateAndReplayState(bool paused)
+	public void SetVisibilityForPauseStateAndGameStateAndReplayState(bool paused)
 	{
 		GameEngine gameEngine = FindObjectOfType(typeof(GameEngine)) as GameEngine;
 		bool playing = !gameEngine.replayManager.ReplayIsRunning() && gameEngine.gameState < GameState.GameOver;
