@@ -5,7 +5,7 @@ using Xunit;
 namespace Gravitation.Tests
 {
 	// one test for each thing the game offers a player, played from the example as a player would
-	public class JobTests
+	public class FeatureTests
 	{
 		[Fact]
 		public void TitleScreenRunsToTheFrontEndOrIsSkipped()
