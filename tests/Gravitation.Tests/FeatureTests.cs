@@ -59,8 +59,13 @@ namespace Gravitation.Tests
 				}
 				game.Run("type Ann\nkey Return\nkey C");
 				Assert.Contains("gamerTagEditPixelText \"Ann\"", game.Screen());
+				// characters typed within one frame all go in, in order, before the next one;
 				// Escape while editing cancels the edit and stays in player setup
-				game.Run("key E\ntype x\nkey Escape\nwait 1");
+				game.Run("key E");
+				Host.TypeText("xy");
+				game.Run("wait 1\ntype z");
+				Assert.Contains("gamerTagEditPixelText \"Annxyz\"", game.Screen());
+				game.Run("key Escape\nwait 1");
 				Assert.Contains("gamerTagEditPixelText \"Ann\"", game.Screen());
 				Assert.Contains("helpText \"Player Setup\"", game.Screen());
 				GameData gameData = GameData.Instance;
@@ -330,6 +335,13 @@ namespace Gravitation.Tests
 				Transform marker = cameraManager.activeGameCameras[0].GetComponentsInChildren<PlayerOSD>()[0].srEdgeMarkerShip[0].transform;
 				Assert.Equal(270f, marker.localEulerAngles.z);
 				Assert.Equal(8f, marker.localPosition.x);
+
+				// from three views to two, the split line goes back to the middle
+				cameraManager.ActivateGameCameras(3);
+				game.Run("wait 1");
+				cameraManager.ActivateGameCameras(2);
+				game.Run("wait 1");
+				Assert.Equal(0f, Game.Find<InGameOSD>().splitLine[0].transform.localPosition.x);
 			}
 		}
 
@@ -378,7 +390,27 @@ namespace Gravitation.Tests
 				string screen = game.Screen();
 				Assert.Contains("textMain \"Player 2 WON!\"", screen);
 				Assert.Contains("textP2 \"Player 2 wins: 1\"", screen);
+
+				// the chip that fills the board and makes four in a row wins; it is not a draw
+				game.Run("key Return\nwait 130");
+				string rightPresses = "525263546655220246114235512032014203101100";
+				for (int move = 0; move < rightPresses.Length; move++)
+				{
+					for (int i = 0; i < rightPresses[move] - '0'; i++)
+					{
+						game.Run((move % 2 == 0) ? "key D" : "pad 1 DpadRight");
+					}
+					game.Run(((move % 2 == 0) ? "key K" : "pad 1 DpadDown") + "\nwait 30");
+				}
+				Assert.Contains("textP2 \"Player 2 wins: 2\"", game.Screen());
 				game.Run("pad 1 A\nwait 80\nkey Escape\nkey Escape\nwait 1");
+				Assert.Equal("FrontEnd", Host.sceneName);
+
+				// one player alone holding both shoulder buttons is not a pair for Match Four
+				Host.ConnectPads(3);
+				Host.SetPadButton(2, (int)InputManager.Button.LB, true);
+				Host.SetPadButton(2, (int)InputManager.Button.RB, true);
+				game.Run("wait 2");
 				Assert.Equal("FrontEnd", Host.sceneName);
 			}
 		}
