@@ -393,6 +393,7 @@ namespace Gravitation.Tests
 
 				// the chip that fills the board and makes four in a row wins; it is not a draw
 				game.Run("key Return\nwait 130");
+				// red (keyboard) and yellow (pad 1) in turn: the moves right, over full columns, to each chip's column
 				string rightPresses = "525263546655220246114235512032014203101100";
 				for (int move = 0; move < rightPresses.Length; move++)
 				{
